@@ -190,9 +190,7 @@ public class GameControl : MonoBehaviour
 
     void Update()
     {
-        // penaltyNum appears twice and catchNum is not part of this check, so play can start
-        // before the catch count is set.
-        if (teamNumber != -1 && penaltyNum != -1 && penaltyNum != -1 && overlapNum != -1 && loseNum != -1)
+        if (teamNumber != -1 && penaltyNum != -1 && catchNum != -1 && overlapNum != -1 && loseNum != -1)
         {
             plusChanceText.ChanceTextSet();
 

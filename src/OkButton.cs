@@ -36,6 +36,35 @@ public class OkButton : MonoBehaviour
         roll_btn.interactable = true;
     }
 
+    /// <summary>
+    /// Closes the catch dialog in the same way; the extra throw was already given by the catch.
+    /// </summary>
+    public void catch_button_clicked()
+    {
+        for (int i = 0; i < teams.Length; i++)
+        {
+            if (teams[i].GetComponent<TeamControl>().isCatchDialog)
+            {
+                NowTeam = teams[i];
+            }
+        }
+
+        NowTeam.GetComponent<TeamControl>().isCatchDialog = false;
+        manager.Catch_diaglog.SetActive(false);
+
+        NowTeam.GetComponent<TeamControl>().same_Distance_Enemy.Clear();
+
+        roll_btn.interactable = true;
+    }
+
+    /// <summary>
+    /// GameControl.Update hides the teams and quits once gameOver is set.
+    /// </summary>
+    public void finish_button_clicked()
+    {
+        GameControl.gameOver = true;
+    }
+
     void Update()
     {
     }

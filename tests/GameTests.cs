@@ -102,11 +102,14 @@ public class GameTests
     [Fact]
     public void Landing_on_an_enemy_catches_it_and_gives_one_more_throw()
     {
-        string[] s = Run(Setup() + "master 2\nnew\nmaster 2\nnew\n");
-        Assert.Contains("Catch_dialog_who: 문배주", s[^1]);
-        Assert.Contains("[Catch_Dialog] ok catch", s[^1]);
-        Assert.Contains("Soju_team, soju_left:\nBeer_team, beer_left: beer1@2x1", s[^1]);
-        Assert.Contains("plusChance: 남은기회 : 1번", s[^1]);
+        string[] s = Run(Setup() + "master 2\nnew\nmaster 2\nnew\nok catch\nmaster 1\nnew\n");
+        Assert.Contains("Catch_dialog_who: 문배주", s[^4]);
+        Assert.Contains("[Catch_Dialog] ok catch", s[^4]);
+        Assert.Contains("Soju_team, soju_left:\nBeer_team, beer_left: beer1@2x1", s[^4]);
+        Assert.Contains("plusChance: 남은기회 : 1번", s[^4]);
+        Assert.DoesNotContain("[Catch_Dialog]", s[^3]);
+        Assert.Contains("[screen] roll", s[^3]);
+        Assert.Contains("beer_left: beer1@2x1 beer2@1x1", s[^1]);
     }
 
     [Fact]
@@ -129,14 +132,25 @@ public class GameTests
     }
 
     [Fact]
-    public void A_stack_coming_home_wins_the_game()
+    public void A_stack_coming_home_wins_the_game_and_ok_ends_it()
     {
         string[] s = Run(Setup() + "master 5\nnew\nmaster 5\nnew\nmerge\nmaster 5\nnew\nmerge\nmaster 3\nexist\npiece soju 1\npath 1\n"
-            + "master 1\nnew\nmaster 3\nexist\npiece soju 1\npath 1\n");
-        Assert.Contains("soju1@22x3", s[^7]);
-        Assert.Contains("soju_left: 0", s[^1]);
-        Assert.Contains("whoWins: 안동소주 팀 승리!", s[^1]);
-        Assert.Contains("[Finish_Dialog] ok finish", s[^1]);
+            + "master 1\nnew\nmaster 3\nexist\npiece soju 1\npath 1\nok finish\nroll\n");
+        Assert.Contains("soju1@22x3", s[^8]);
+        Assert.Contains("soju_left: 0", s[^2]);
+        Assert.Contains("whoWins: 안동소주 팀 승리!", s[^2]);
+        Assert.Contains("[Finish_Dialog] ok finish", s[^2]);
+        Assert.Contains("Soju_team hidden, soju_left:", s[^1]);
+        Assert.EndsWith("Application.Quit\n", s[^1]);
+    }
+
+    [Fact]
+    public void Play_waits_until_the_catch_count_is_set()
+    {
+        string[] s = Run("team 2\nspot 27\npenalty 1\noverlap 2\nlose 4\nmaster 3\nnew\ncatch 3\n");
+        Assert.Contains("soju1@3x1", s[^2]);
+        Assert.DoesNotContain("whosTurn", s[^2]);
+        Assert.Contains("whosTurn: 문배주 팀 차례!", s[^1]);
     }
 
     [Fact]
