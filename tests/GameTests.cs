@@ -65,6 +65,8 @@ public class GameTests
         Assert.Contains("[Who_Dialog] new\n", s[^2]);
         Assert.Contains("Soju_team, soju_left: soju1@3x1\n", s[^1]);
         Assert.Contains("whosTurn: 문배주 팀 차례!", s[^1]);
+        Assert.DoesNotContain("[screen] roll", s[^2]);
+        Assert.Contains("[screen] roll", s[^1]);
     }
 
     [Fact]
@@ -85,6 +87,17 @@ public class GameTests
         Assert.Contains("[Move_Dialog] path 1, path 2", s[^8]);
         Assert.Contains("soju1@22x1", s[^7]);
         Assert.Contains("beer1@8x1", s[^1]);
+    }
+
+    [Fact]
+    public void The_diagonal_from_5_leads_to_15_and_the_ring_leads_home()
+    {
+        string[] s = Run(Setup() + "master 5\nnew\nmaster 5\nexist\npiece soju 1\npath 1\nmaster 5\nexist\npiece soju 1\n"
+            + "master 1\nexist\npiece soju 1\n");
+        Assert.Contains("soju1@24x1", s[^7]);
+        Assert.Contains("soju1@19x1", s[^4]);
+        Assert.Contains("soju_left: 2", s[^1]);
+        Assert.Contains("Soju_team, soju_left:\n", s[^1]);
     }
 
     [Fact]
