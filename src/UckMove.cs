@@ -101,7 +101,7 @@ public class UckMove : MonoBehaviour
 
         Vector3 scale = new Vector3(0.2f, 0.2f, 0.2f);
         gameObject.transform.localScale = scale;
-        transform.Rotate(0.0f, 0.0f, 0.0f);
+        transform.eulerAngles = new Vector3(0.0f, 0.0f, 0.0f);
 
         yutResultText.TextReset();
     }
