@@ -26,7 +26,6 @@ public class WhoButton : MonoBehaviour {
     }
     public void button_new_clicked()
     {
-        GameObject ToStartPlayer;
         for (int i = 0; i < teams.Length; i++)
         {
             if (teams[i].GetComponent<TeamControl>().isWhoDialog == true)
@@ -42,17 +41,16 @@ public class WhoButton : MonoBehaviour {
             // nothing moves but the dialog still closes.
             if (!player.GetComponent<FollowThePath>().isWin && player.GetComponent<FollowThePath>().isActive == false)
             {
-                ToStartPlayer = player;
-                ToStartPlayer.SetActive(true);
-                ToStartPlayer.GetComponent<FollowThePath>().isActive = true;
-                NowTeam.GetComponent<TeamControl>().nowMovePlayer = ToStartPlayer;
-                ToStartPlayer.GetComponent<FollowThePath>().moveAllowed = true;
+                player.SetActive(true);
+                player.GetComponent<FollowThePath>().isActive = true;
+                NowTeam.GetComponent<TeamControl>().nowMovePlayer = player;
+                player.GetComponent<FollowThePath>().moveAllowed = true;
                 // The piece is placed on the first waypoint before Move starts, so the walk begins
                 // from the start square.
-                ToStartPlayer.transform.position = ToStartPlayer.GetComponent<FollowThePath>().waypoints[0].position;
+                player.transform.position = player.GetComponent<FollowThePath>().waypoints[0].position;
                 // Counts down the pieces still waiting off the board.
                 NowTeam.GetComponent<TeamControl>().noStartPlayer--;
-                ToStartPlayer.GetComponent<FollowThePath>().StartCoroutine(ToStartPlayer.GetComponent<FollowThePath>().Move());
+                player.GetComponent<FollowThePath>().StartCoroutine(player.GetComponent<FollowThePath>().Move());
                 break;
             }
         }
