@@ -96,11 +96,9 @@ public class UckMove : MonoBehaviour
     public void PositionReset()
     {
         anim.SetInteger("RandResult", 0);
-        Vector3 position = new Vector3(0, 0, -3);
-        gameObject.transform.position = position;
+        gameObject.transform.position = new Vector3(0, 0, -3);
 
-        Vector3 scale = new Vector3(0.2f, 0.2f, 0.2f);
-        gameObject.transform.localScale = scale;
+        gameObject.transform.localScale = new Vector3(0.2f, 0.2f, 0.2f);
         transform.eulerAngles = new Vector3(0.0f, 0.0f, 0.0f);
 
         yutResultText.TextReset();
