@@ -135,21 +135,21 @@ public class GameControl : MonoBehaviour
     {
         overlapNum = int.Parse(num);
         Debug.Log("업을 때: " + overlapNum.ToString());
-        overlap_drink.GetComponent<Text>().text = overlapNum.ToString();
+        overlap_drink.text = overlapNum.ToString();
     }
 
     private void set_catchNum(string num)
     {
         catchNum = int.Parse(num);
         Debug.Log("잡을 때: " + catchNum.ToString());
-        catch_drink.GetComponent<Text>().text = catchNum.ToString();
+        catch_drink.text = catchNum.ToString();
     }
 
     private void set_loseNum(string num)
     {
         loseNum = int.Parse(num);
         Debug.Log("졌을 때: " + loseNum.ToString());
-        lose_drink.GetComponent<Text>().text = loseNum.ToString();
+        lose_drink.text = loseNum.ToString();
     }
 
     /// <summary>
@@ -348,25 +348,25 @@ public class GameControl : MonoBehaviour
             // last matching check sets the winner text.
             if (teamList[0].GetComponent<TeamControl>().leftPlayer == 0)
             {
-                whoWinsText.GetComponent<Text>().text = "안동소주 팀 승리!";
+                whoWinsText.text = "안동소주 팀 승리!";
                 Finish_dialog.SetActive(true);
             }
 
             if (teamList[1].GetComponent<TeamControl>().leftPlayer == 0)
             {
-                whoWinsText.GetComponent<Text>().text = "문배주 팀 승리!";
+                whoWinsText.text = "문배주 팀 승리!";
                 Finish_dialog.SetActive(true);
             }
 
             if (teamNumber >= 3 && teamList[2].GetComponent<TeamControl>().leftPlayer == 0)
             {
-                whoWinsText.GetComponent<Text>().text = "진도홍주 팀 승리!";
+                whoWinsText.text = "진도홍주 팀 승리!";
                 Finish_dialog.SetActive(true);
             }
 
             if (teamNumber >= 4 && teamList[3].GetComponent<TeamControl>().leftPlayer == 0)
             {
-                whoWinsText.GetComponent<Text>().text = "이강주 팀 승리!";
+                whoWinsText.text = "이강주 팀 승리!";
                 Finish_dialog.SetActive(true);
             }
 
